@@ -719,7 +719,7 @@ namespace ElsaLin
 			for (int i=0; i < ABS_MAX_USERS; i++)
 			{
 				int displacement = i*76; // size of FLS_REC
-				IntPtr ptr = new IntPtr(buf.ToInt32() + displacement);
+				IntPtr ptr = new IntPtr(buf.ToInt64() + displacement);
 				FLS_REC rec = (FLS_REC)Marshal.PtrToStructure(ptr,typeof(FLS_REC));
 				_recFloating[i].id = rec.id;
 				_recFloating[i].starttime = rec.starttime;
